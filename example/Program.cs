@@ -48,8 +48,8 @@ public static class Program
         if (words.Length == 2 && words[0] == "click")
         {
             Object.FindObjectOfType<MenuAudio>()?.PlayClickSFX();
-            MonoBehaviour button = Engine.Live().SelectMany(g => g.components).OfType<MonoBehaviour>()
-                .FirstOrDefault(b => b.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
+            MonoBehaviour button = Engine.Live<MonoBehaviour>().FirstOrDefault(
+                b => b.GetType().GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
             if (button == null) Console.WriteLine($"no button {words[1]} here");
             else button.GetType().GetMethod(words[1]).Invoke(button, null);
             Engine.Frame();

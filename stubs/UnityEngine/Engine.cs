@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static void Destroy(GameObject g) => destroyed.Add(g);
 
         public static List<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
-        static List<T> Live<T>() => Live().SelectMany(g => g.components).OfType<T>().ToList();
+        public static List<T> Live<T>() => Live().SelectMany(g => g.components).OfType<T>().ToList();
 
         static void Call(MonoBehaviour b, string method) =>
             b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -75,8 +75,7 @@ namespace UnityEngine
     {
         public string name;
 
-        public static T FindObjectOfType<T>() where T : Component =>
-            Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Component => Engine.Live<T>().FirstOrDefault();
 
         public static void Destroy(GameObject obj) => Engine.Destroy(obj);
 
